@@ -102,7 +102,7 @@ public class GameplayScreensHandler : MonoBehaviour
 		// This guard keeps repeated calls from unlocking twice or showing a second ad.
 		if (!Instance.GCScreen.activeSelf)
 		{
-			int lvlIndex = PlayerPrefs.GetInt("UnlockedLevelsCount",0);
+			int lvlIndex = PlayerPrefs.GetInt("UnlockedLevelsCount",1);
 			int selectedIndex = PlayerPrefs.GetInt ("SelectedLevel", 0);
 			int totalCount = PlayerPrefs.GetInt("TotalLevels",10);
 			// Unlocks only when finishing the highest unlocked level and more levels remain. For
