@@ -13,7 +13,9 @@ public static class GameplayScene {
 
     public static GameObject Make(string name, bool active = true, GameObject parent = null) {
         GameObject go = new GameObject(name);
-        go.transform.SetParent(parent == null ? null : parent.transform);
+        if (parent != null) {
+            go.transform.SetParent(parent.transform);
+        }
         go.SetActive(active);
         return go;
     }

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine, not the engine itself: it lets the scripts of src/ build and run
 // under .NET. It keeps the scene's objects and components in memory and runs their messages one
 // frame per Engine.Step call. Nothing is drawn, and positions are world positions: moving a parent
-// does not move its children.
+// does not move its children. An exception in a script ends the frame and reaches the host.
 using System;
 using System.Collections.Generic;
 using System.Linq;
