@@ -85,11 +85,12 @@ public class DragMouseOrbit : MonoBehaviour
             // obstruction adjustment.
             distance = Mathf.Clamp(distance, distanceMin, distanceMax);
             RaycastHit hit;
-            if (Physics.Linecast(target.position, transform.position, out hit,Layermask))
+            float viewDistance = distance;
+            if (Physics.Linecast(target.position, rotation * new Vector3(0.0f, 0.0f, -distance) + target.position, out hit,Layermask))
             {
-                distance -= hit.distance;
+                viewDistance = hit.distance;
             }
-            Vector3 negDistance = new Vector3(0.0f, 0.0f, -distance);
+            Vector3 negDistance = new Vector3(0.0f, 0.0f, -viewDistance);
             Vector3 position = rotation * negDistance + target.position;
 
             transform.rotation = rotation;

@@ -37,6 +37,15 @@ namespace UnityEngine {
             return new Vector3(a.x / d, a.y / d, a.z / d);
         }
 
+        // Equal when less than a hundred-thousandth apart.
+        public static bool operator ==(Vector3 a, Vector3 b) {
+            return Distance(a, b) < 1e-5f;
+        }
+
+        public static bool operator !=(Vector3 a, Vector3 b) {
+            return !(a == b);
+        }
+
         public static float Dot(Vector3 a, Vector3 b) {
             return a.x * b.x + a.y * b.y + a.z * b.z;
         }

@@ -53,14 +53,17 @@ public class CameraTests : SceneTest {
     }
 
     [Fact]
-    public void AnObstacleBetweenTargetAndCameraPullsTheCameraIn() {
+    public void AnObstacleBetweenTargetAndCameraPullsTheCameraInUntilItClears() {
         DragMouseOrbit orbit = Orbit();
         GameObject wall = GameplayScene.Make("Wall");
         wall.layer = 8;
         wall.AddComponent<BoxCollider>().size = new Vector3(4f, 4f, 1f);
         wall.transform.position = orbit.target.position - new Vector3(0f, 0f, 5f);
         Engine.Step(GameplayScene.FrameTime);
-        Assert.Equal(8f - 4.5f, orbit.distance, 3);
+        Assert.Equal(4.5f, Vector3.Distance(orbit.transform.position, orbit.target.position), 3);
+        wall.SetActive(false);
+        Engine.Step(GameplayScene.FrameTime);
+        Assert.Equal(8f, Vector3.Distance(orbit.transform.position, orbit.target.position), 3);
     }
 
     [Theory]

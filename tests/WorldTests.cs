@@ -92,17 +92,22 @@ public class WorldTests : SceneTest {
     }
 
     [Fact]
-    public void BeltPiecesMoveInALoop() {
+    public void BeltPiecesMoveInALoopThroughTheirStartingPoints() {
         Transform[] pieces = { GameplayScene.Make("Piece0").transform, GameplayScene.Make("Piece1").transform, GameplayScene.Make("Piece2").transform };
         pieces[1].position = new Vector3(10f, 0f, 0f);
         pieces[2].position = new Vector3(10f, 0f, 10f);
         RotationScript loop = GameplayScene.Make("Belt").AddComponent<RotationScript>();
         GameplayScene.Set(loop, "beltPieces", pieces);
-        GameplayScene.Set(loop, "speed", 6f);
+        GameplayScene.Set(loop, "speed", 5f);
         Engine.Step(0.1f);
+        Assert.Equal(new Vector3(0.5f, 0f, 0f), pieces[0].position);
+        Assert.Equal(new Vector3(10f, 0f, 0.5f), pieces[1].position);
 
-        Assert.Equal(new Vector3(0.6f, 0f, 0f), pieces[0].position);
-        Assert.Equal(new Vector3(10f, 0f, 0.6f), pieces[1].position);
-        Assert.Equal(Vector3.Distance(new Vector3(10f, 0f, 10f), pieces[0].position) - 0.6f, Vector3.Distance(pieces[2].position, pieces[0].position), 3);
+        for (int i = 1; i < 40; i++) {
+            Engine.Step(0.1f);
+        }
+        Assert.Equal(0f, Vector3.Distance(new Vector3(10f, 0f, 10f), pieces[0].position), 3);
+        // 10 along the diagonal from (10, 0, 10) back to the first corner.
+        Assert.Equal(0f, Vector3.Distance(new Vector3(2.929f, 0f, 2.929f), pieces[1].position), 3);
     }
 }
