@@ -27,14 +27,6 @@ namespace UnityEngine {
             return !IsNull(o);
         }
 
-        public override bool Equals(object o) {
-            return base.Equals(o);
-        }
-
-        public override int GetHashCode() {
-            return base.GetHashCode();
-        }
-
         static bool IsNull(Object o) {
             return ReferenceEquals(o, null) || o.destroyed;
         }
