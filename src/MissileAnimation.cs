@@ -11,7 +11,7 @@ public class MissileAnimation : MonoBehaviour {
     private GameObject TempObj;
 
     public GameObject parkingImage;
-    bool isCalledOnced=false, isTruckEnterd;
+    bool isCalledOnce=false, isTruckEntered;
 
     public GameObject SpaceShuttle;
     public GameObject LaunchMissile_Sound;
@@ -38,13 +38,13 @@ public class MissileAnimation : MonoBehaviour {
     private void OnEnable() {
         parkingImage.SetActive(false);
         // Re-enabling resets the one-shot and occupied flags, but not the meter fill.
-        isCalledOnced = false;
-        isTruckEnterd = false;
+        isCalledOnce = false;
+        isTruckEntered = false;
     }
 
     void OnTriggerEnter(Collider other) {
         if (other.CompareTag("Player")) {
-            isTruckEnterd = true;
+            isTruckEntered = true;
             parkingImage.SetActive(true);
             TempObj = other.gameObject;
         }
@@ -52,7 +52,7 @@ public class MissileAnimation : MonoBehaviour {
 
     void OnTriggerExit(Collider other) {
         if (other.CompareTag("Player")) {
-            isTruckEnterd = false;
+            isTruckEntered = false;
             parkingImage.SetActive(false);
         }
     }
@@ -72,7 +72,7 @@ public class MissileAnimation : MonoBehaviour {
         map.SetActive(false);
 
         parkingImage.GetComponent<Image>().fillAmount = 0;
-        isTruckEnterd = false;
+        isTruckEntered = false;
 
         BlackOut.SetActive(true);
         RccCam.SetActive(false);
@@ -104,21 +104,21 @@ public class MissileAnimation : MonoBehaviour {
             SpaceShuttle.GetComponent<Rigidbody>().AddForce(0, 100f, 0);
         }
 
-        if (isTruckEnterd) {
+        if (isTruckEntered) {
             parkingImage.SetActive(true);
             // Fill rises 0.01 per frame, not per second. At 60 fps it reaches 0.9 in about 1.5 s.
             // Leaving hides the meter but keeps its fill.
             parkingImage.GetComponent<Image>().fillAmount += 0.01f;
         }
 
-        else if (!isTruckEnterd) {
+        else if (!isTruckEntered) {
             parkingImage.SetActive(false);
         }
 
-        // isCalledOnced stops the countdown from being scheduled again on every later frame.
-        if (parkingImage.GetComponent<Image>().fillAmount >= 0.9f && !isCalledOnced) {
+        // isCalledOnce stops the countdown from being scheduled again on every later frame.
+        if (parkingImage.GetComponent<Image>().fillAmount >= 0.9f && !isCalledOnce) {
             Invoke("CountDownTimer", 1.5f);
-            isCalledOnced = true;
+            isCalledOnce = true;
         }
     }
 

@@ -10,24 +10,24 @@ public class ParkingController : MonoBehaviour {
     [SerializeField]
     private GameObject parkingImage;
 
-    bool flag, isTruckEnterd;
+    bool isCalledOnce, isTruckEntered;
 
     void Start () {
         parkingImage.SetActive(false);
-        flag = false;
-        isTruckEnterd = false;
+        isCalledOnce = false;
+        isTruckEntered = false;
     }
 	
     void OnTriggerEnter(Collider other) {
         if (other.CompareTag("Player")) {
-            isTruckEnterd = true;
+            isTruckEntered = true;
             parkingImage.SetActive(true);
         }
     }
 
     void OnTriggerExit(Collider other) {
         if (other.CompareTag("Player")) {
-            isTruckEnterd = false;
+            isTruckEntered = false;
             parkingImage.SetActive(false);
         }
     }
@@ -38,25 +38,25 @@ public class ParkingController : MonoBehaviour {
         gameObject.SetActive(false);
         GameplayScreensHandler.Instance.LevelDidCompletedNonStatic();
         parkingImage.GetComponent<Image>().fillAmount = 0;
-        isTruckEnterd = false;
+        isTruckEntered = false;
     }
 
     void Update() {
 
 
-        if (isTruckEnterd) {
+        if (isTruckEntered) {
             parkingImage.SetActive(true);
             // 0.01 per frame takes about 90 frames, 1.5 s at 60 fps, to reach 0.9. Leaving the
             // trigger keeps the fill.
             parkingImage.GetComponent<Image>().fillAmount += 0.01f;
         }
-        else if (!isTruckEnterd) {
+        else if (!isTruckEntered) {
             parkingImage.SetActive(false);
         }
 
-        if(parkingImage.GetComponent<Image>().fillAmount >= 0.9f && !flag) {
+        if(parkingImage.GetComponent<Image>().fillAmount >= 0.9f && !isCalledOnce) {
             Invoke("levelCompleteNow" , 1.5f);
-            flag = true;
+            isCalledOnce = true;
         }
     }
 }
