@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public class MissileAnimation : MonoBehaviour {
     public bool isFinalObj;
 
-    private GameObject TempObj;
+    private GameObject enteredVehicle;
 
     public GameObject parkingImage;
     bool isCalledOnce=false, isTruckEntered;
@@ -46,7 +46,7 @@ public class MissileAnimation : MonoBehaviour {
         if (other.CompareTag("Player")) {
             isTruckEntered = true;
             parkingImage.SetActive(true);
-            TempObj = other.gameObject;
+            enteredVehicle = other.gameObject;
         }
     }
 
@@ -123,7 +123,7 @@ public class MissileAnimation : MonoBehaviour {
     }
 
     void StopVehicle() {
-        TempObj.GetComponent<Rigidbody>().isKinematic = true;
+        enteredVehicle.GetComponent<Rigidbody>().isKinematic = true;
     }
 
 }
