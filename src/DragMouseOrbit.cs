@@ -77,9 +77,7 @@ public class DragMouseOrbit : MonoBehaviour
             // Only pitch is clamped. Yaw is left unbounded.
             rotationXAxis = ClampAngle(rotationXAxis, yMinLimit, yMaxLimit);
 
-            Quaternion fromRotation = Quaternion.Euler(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, 0);
-            Quaternion toRotation = Quaternion.Euler(rotationXAxis, rotationYAxis, 0);
-            Quaternion rotation = toRotation;
+            Quaternion rotation = Quaternion.Euler(rotationXAxis, rotationYAxis, 0);
 
             // distance persists between frames and is pulled back into range here before any
             // obstruction adjustment.
