@@ -102,15 +102,15 @@ public class GameplayScreensHandler : MonoBehaviour
 		// This guard keeps repeated calls from unlocking twice or showing a second ad.
 		if (!Instance.GCScreen.activeSelf)
 		{
-			int lvlIndex = PlayerPrefs.GetInt("UnlockedLevelsCount",1);
+			int unlockedCount = PlayerPrefs.GetInt("UnlockedLevelsCount",1);
 			int selectedIndex = PlayerPrefs.GetInt ("SelectedLevel", 0);
 			int totalCount = PlayerPrefs.GetInt("TotalLevels",10);
 			// Unlocks only when finishing the highest unlocked level and more levels remain. For
 			// example, with 3 unlocked, selected 2 and a total of 10, the count becomes 4, while
 			// replaying level 0 leaves it unchanged.
-			if (selectedIndex + 1 == lvlIndex && selectedIndex + 1 < totalCount)
+			if (selectedIndex + 1 == unlockedCount && selectedIndex + 1 < totalCount)
 			{
-				PlayerPrefs.SetInt ("UnlockedLevelsCount", lvlIndex + 1);
+				PlayerPrefs.SetInt ("UnlockedLevelsCount", unlockedCount + 1);
 			}
 			Instance.GCScreen.SetActive (true);
 			AdInitializer.ShowGameCompleteScreenAdd();
