@@ -18,7 +18,7 @@ public abstract class SceneTest {
     }
 
     protected static void Run(float seconds) {
-        for (int i = 0; i < seconds * 60f - 0.5f; i++) {
+        for (int i = 0; i < seconds / GameplayScene.FrameTime - 0.5f; i++) {
             Engine.Step(GameplayScene.FrameTime);
         }
     }
